@@ -1,0 +1,29 @@
+using JetFighter;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MissionButton : MonoBehaviour
+{
+	bool isOpen;
+	[SerializeField] private GameObject locker;
+	[SerializeField] private StarsGroup starsGroup;
+
+	/// <summary>
+	/// Locked missions show the locker, ignore clicks and hide all child texts. completedFid goes
+	/// to the stars unchanged.
+	/// </summary>
+	public void InitializeButton(bool open, int completedFid)
+	{
+		isOpen = open;
+		locker.SetActive(!isOpen);
+		GetComponent<Button>().enabled = isOpen;
+		starsGroup.CompletedDifficults(completedFid);
+
+		var texts = GetComponentsInChildren<Text>();
+
+		foreach (var txt in texts)
+		{
+			txt.gameObject.SetActive(isOpen);
+		}
+	}
+}

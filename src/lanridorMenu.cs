@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Has no members, so adding it to an object has no effect.
+/// </summary>
+public class LANRIDORMenu : MonoBehaviour {
+
+}
