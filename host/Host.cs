@@ -48,12 +48,11 @@ public static class Host
 				button.onClick();
 				Engine.Frame();
 				break;
-			case "axis":
-				var axis = argument.Split(' ');
-				CrossPlatformInputManager.SetAxis(axis[0], float.Parse(axis[1], CultureInfo.InvariantCulture));
+			case "axis" when float.TryParse(argument.Split(' ').Last(), CultureInfo.InvariantCulture, out float value):
+				CrossPlatformInputManager.SetAxis(argument.Split(' ')[0], value);
 				break;
-			case "run":
-				for (int i = int.Parse(argument); i > 0; i--)
+			case "run" when int.TryParse(argument, out int frames):
+				for (int i = 0; i < frames; i++)
 					Engine.Frame();
 				break;
 			case "show":
