@@ -10,10 +10,12 @@ using UnityStandardAssets.CrossPlatformInput;
 
 public static class Host
 {
+	const string commands = "Commands: tap NAME, axis NAME VALUE, run N, show";
+
 	static void Main()
 	{
 		Boot();
-		Console.WriteLine("Commands: tap NAME, axis NAME VALUE, run N, show");
+		Console.WriteLine(commands);
 		for (string line; (line = Console.ReadLine()) != null;)
 			Execute(line.Trim());
 	}
@@ -66,7 +68,7 @@ public static class Host
 				}
 				break;
 			default:
-				Console.WriteLine("Commands: tap NAME, axis NAME VALUE, run N, show");
+				Console.WriteLine(commands);
 				break;
 		}
 	}
