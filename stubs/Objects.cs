@@ -22,7 +22,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj) => Engine.toDestroy.Add(obj);
 
 		public static T[] FindObjectsOfType<T>() where T : Object =>
-			Engine.objects.Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
+			Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
 
 		// Copies the hierarchy; fields that point into the original point to the copy's counterpart.
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent = null)
