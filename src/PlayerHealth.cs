@@ -10,6 +10,7 @@ public class PlayerHealth : MonoBehaviour, IHealth
 	public int hpMax;
 	public int armorMax;
 	public int armorNow;
+	bool isDead;
 
 	void Start()
 	{
@@ -47,6 +48,10 @@ public class PlayerHealth : MonoBehaviour, IHealth
 
 	public void Die()
 	{
+		// Only the first death explodes and loses the game.
+		if (isDead)
+			return;
+		isDead = true;
 		Instantiate(GamePrefabs.instance.bigExplode, transform.position, Quaternion.identity);
 		AudioManager.PlaySound("explode", 1);
 		// Losing waits 0.3 s so the explosion plays before LoseGame sets timeScale to 0.

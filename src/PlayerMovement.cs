@@ -48,8 +48,10 @@ public class PlayerMovement : MonoBehaviour
 
 			if (isSprinted)
 			{
-				// Fuel drains only while the player has control.
+				// Fuel drains only while the player has control; an empty tank ends the boost.
 				player.fuel.ChangeValueInDeltaTime(-fuelConsumption);
+				if (!player.fuel.CheckValue(Mathf.Epsilon))
+					NormalSpeed();
 			}
 		}
 

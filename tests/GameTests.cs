@@ -184,14 +184,17 @@ public class GameTests
 	}
 
 	[Fact]
-	public void BoostNeedsFuelLeftToStart()
+	public void BoostEndsOnAnEmptyTankAndNeedsFuelLeftToStart()
 	{
 		Play(0);
 		var plane = Player.instance.transform;
 		Do("axis Horizontal 0.2", "tap Boost", "run 1000");
 		Assert.Equal(0, Fill("Fuel"));
-		Do("tap Boost off", "tap Boost");
 		var from = plane.position;
+		Do("run 50");
+		Assert.InRange((plane.position - from).magnitude, 29, 30.1f);
+		Do("tap Boost off", "tap Boost");
+		from = plane.position;
 		Do("run 50");
 		Assert.InRange((plane.position - from).magnitude, 29, 30.1f);
 	}
