@@ -9,15 +9,15 @@ public class MissionButton : MonoBehaviour
 	[SerializeField] private StarsGroup starsGroup;
 
 	/// <summary>
-	/// Locked missions show the locker, ignore clicks and hide all child texts. completedFid goes
-	/// to the stars unchanged.
+	/// Locked missions show the locker, ignore clicks and hide all child texts.
+	/// completedDifficults goes to the stars unchanged.
 	/// </summary>
-	public void InitializeButton(bool open, int completedFid)
+	public void InitializeButton(bool open, int completedDifficults)
 	{
 		isOpen = open;
 		locker.SetActive(!isOpen);
 		GetComponent<Button>().enabled = isOpen;
-		starsGroup.CompletedDifficults(completedFid);
+		starsGroup.CompletedDifficults(completedDifficults);
 
 		var texts = GetComponentsInChildren<Text>();
 

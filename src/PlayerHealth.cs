@@ -55,10 +55,10 @@ public class PlayerHealth : MonoBehaviour, IHealth
 		Instantiate(GamePrefabs.instance.bigExplode, transform.position, Quaternion.identity);
 		AudioManager.PlaySound("explode", 1);
 		// Losing waits 0.3 s so the explosion plays before LoseGame sets timeScale to 0.
-		StartCoroutine(DelayedLoose());
+		StartCoroutine(DelayedLose());
 	}
 
-	IEnumerator DelayedLoose()
+	IEnumerator DelayedLose()
 	{
 		yield return new WaitForSeconds(0.3f);
 		JetFighter.GameManager.instance.LoseGame();
