@@ -19,9 +19,7 @@ public class MissionButton : MonoBehaviour
 		GetComponent<Button>().enabled = isOpen;
 		starsGroup.CompletedDifficults(completedDifficults);
 
-		var texts = GetComponentsInChildren<Text>();
-
-		foreach (var txt in texts)
+		foreach (var txt in GetComponentsInChildren<Text>())
 		{
 			txt.gameObject.SetActive(isOpen);
 		}

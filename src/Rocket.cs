@@ -83,10 +83,8 @@ public class RocketScript : MonoBehaviour
 		enemyTag = newEnemyTag;
 		dmg = Damage;
 
-		var needTarget = newTarget != null;
-
 		// Without a target the rocket flies straight along its launch direction.
-		if (needTarget)
+		if (newTarget != null)
 		{
 			target = newTarget;
 			isLookingAt = true;
@@ -143,7 +141,7 @@ public class RocketScript : MonoBehaviour
 	{
 		// Removed from the anti-rocket list before the object is destroyed.
 		Player.instance.antiRocketSystem.DeleteFromList(this);
-		var particle = Instantiate(explodePrefab, transform.position, Quaternion.identity);
+		Instantiate(explodePrefab, transform.position, Quaternion.identity);
 		Destroy(gameObject);
 	}
 

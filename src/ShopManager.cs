@@ -52,7 +52,6 @@ public class ShopManager : MonoBehaviour {
 
 	void LoadPrefs()
 	{
-		var length = upgradeBars.Length;
 		for (int i = 0; i < items.Length; i++)
 		{
 			if (i != 0)
@@ -66,7 +65,7 @@ public class ShopManager : MonoBehaviour {
 			}
 			
 
-			for (int j = 0; j < length; j++)
+			for (int j = 0; j < upgradeBars.Length; j++)
 			{
 				upgradeBars[j].curLvl = PlayerPrefs.GetInt("Upgrade" + j, 0);
 			}
