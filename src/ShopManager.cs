@@ -61,7 +61,7 @@ public class ShopManager : MonoBehaviour {
 			else
 			{
 				// Item 0 defaults to bought, so a fresh save owns the starting plane.
-				items[0].isBought = PlayerPrefs.GetInt("ItemBuyed" + 0, 1) > 0; 
+				items[i].isBought = PlayerPrefs.GetInt("ItemBuyed" + i, 1) > 0; 
 			}
 			
 
