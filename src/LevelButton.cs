@@ -32,7 +32,7 @@ public class LevelButton : MonoBehaviour
         if (n == -1)
         {
             GetComponent<Image>().sprite = spriteButtonLocked;
-            for (int i = 0; i < (3); i++) { starsOpened[i].SetActive(false); starsLocked[i].SetActive(false); }
+            for (int i = 0; i < 3; i++) { starsOpened[i].SetActive(false); starsLocked[i].SetActive(false); }
             GetComponent<Button>().enabled = false;
             textLevelNumber.text = "";
         }
@@ -41,9 +41,9 @@ public class LevelButton : MonoBehaviour
             GetComponent<Image>().sprite = spriteButtonOpened;
             // Earned slots swap their locked star for an opened one. The other slots keep whatever
             // locked star the scene set.
-            for (int i = 0; i <= (n - 1); i++) { starsLocked[i].SetActive(false); }
-            for (int i = 0; i < (n); i++) { starsOpened[i].SetActive(true); }
-            for (int i = n; i < (3); i++) { starsOpened[i].SetActive(false); }
+            for (int i = 0; i <= n - 1; i++) { starsLocked[i].SetActive(false); }
+            for (int i = 0; i < n; i++) { starsOpened[i].SetActive(true); }
+            for (int i = n; i < 3; i++) { starsOpened[i].SetActive(false); }
             textLevelNumber.text = levelNumber.ToString();
         }
     }
